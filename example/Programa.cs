@@ -16,9 +16,9 @@ namespace Exemplo
                 else {
                     Console.WriteLine(objDAO.ExecutaDML(strSQL));
                 }
-            }
-            if (objDAO.GetErro != null) {
-                Console.WriteLine(objDAO.GetErro);
+                if (objDAO.GetErro != null) {
+                    Console.WriteLine(objDAO.GetErro);
+                }
             }
         }
     }

@@ -8,7 +8,7 @@ namespace SELROVIO.Testes
     {
         private static SELROVIO CriaBanco() {
             SELROVIO objDAO = new SELROVIO();
-            objDAO.StringConexao = "User=" + Environment.GetEnvironmentVariable("ISC_USER") + ";Password=" + Environment.GetEnvironmentVariable("ISC_PASSWORD") + ";Database=localhost:" + System.IO.Path.GetTempPath() + Guid.NewGuid() + ".fdb";
+            objDAO.StringConexao = "User=" + Environment.GetEnvironmentVariable("ISC_USER") + ";Password=" + Environment.GetEnvironmentVariable("ISC_PASSWORD") + ";Database=localhost:/tmp/" + Guid.NewGuid() + ".fdb";
             FbConnection.CreateDatabase(objDAO.StringConexao);
             using (FbConnection FBConexao = new FbConnection(objDAO.StringConexao)) {
                 FBConexao.Open();
@@ -21,12 +21,15 @@ namespace SELROVIO.Testes
         public void ExecutaDMLGravaLinhaQueRetornaDataTableLe() {
             SELROVIO objDAO = CriaBanco();
             Assert.True(objDAO.ExecutaDML("INSERT INTO PESAGEM VALUES ('ABC1234', 41250)"));
+            objDAO.ExecutaDML("X");
             Assert.Equal(new object[] { "ABC1234", 41250 }, ((DataRow)Assert.Single(objDAO.RetornaDataTable("SELECT * FROM PESAGEM").Rows)).ItemArray);
+            Assert.Null(objDAO.GetErro);
         }
 
         [Fact]
         public void ExecutaDMLSemLinhasAlteradasRetornaFalso() {
             SELROVIO objDAO = CriaBanco();
+            objDAO.RetornaDataTable("X");
             Assert.False(objDAO.ExecutaDML("UPDATE PESAGEM SET PESO = 1"));
             Assert.Null(objDAO.GetErro);
         }

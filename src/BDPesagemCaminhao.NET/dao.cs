@@ -27,6 +27,7 @@ namespace SELROVIO
             DataTable dtTable = new DataTable();
             FBConexao = new FbConnection(this.strConexao);
             FBAdaptador = new FbDataAdapter(strSQL, FBConexao);
+            this.strErro = null;
             try {
                 FBConexao.Open();
                 FBAdaptador.Fill(dtTable);
@@ -49,6 +50,7 @@ namespace SELROVIO
             FbCommand FBComando;
             int intRetorno = 0;
             FBConexao = new FbConnection(this.strConexao);
+            this.strErro = null;
             try {
                 FBConexao.Open();
                 FBTransaction = FBConexao.BeginTransaction();
