@@ -65,8 +65,8 @@ namespace SELROVIO
                     FBTransaction.Rollback();
                     return false;
                 }
-            } catch (Exception ERRO) {
-                this.strErro = ERRO.Message;
+            } catch (Exception Erro) {
+                this.strErro = Erro.Message;
                 return false;
             } finally {
                 if (FBConexao.State == ConnectionState.Open) {
